@@ -56,10 +56,9 @@ namespace Rendavan.Environment
                     // This call to BackupUserSettings makes us to backup only these settings we are interested in.
                     Settings.BackupUserSettings();
 
-                    // Passing true here presumably removes start.reg after import, as
-                    // regFilesProcessor does with its delete flag, so the file takes effect only
+                    // Passing true removes start.reg after import, so the file takes effect only
                     // once.
-                    Settings.ImportRegFile(regFile, true);
+                    regFilesProcessor(regFile, true);
                     Settings.RestoreUserSettings();
                 }
 
@@ -111,7 +110,7 @@ namespace Rendavan.Environment
                 Settings.setRegistryValueSZ(root, "SOFTWARE\\Evritra\\System Update\\Preferences\\UCSettings\\General", "RecoveryFlag", FALSE);
                 // Settings.RegFile is imported after the registry write above. Reordering these
                 // could let the import overwrite the cleared flag.
-                Settings.ImportRegFile(Settings.RegFile, true);
+                regFilesProcessor(Settings.RegFile, true);
             }
             catch (Exception e)
             {
@@ -156,7 +155,7 @@ namespace Rendavan.Environment
 
                 UpdateDefaultReg(this.path);
 
-                Settings.ImportRegFile(this.path, false);
+                regFilesProcessor(this.path, false);
 
                 // The TRUE flag is written after the defaults are imported. If the next start
                 // fails too, it takes the shutdown branch.
@@ -243,7 +242,7 @@ namespace Rendavan.Environment
             {
 
                 // The getter reads the registry value, but the setter writes only to the table. A
-                // value that is set is not seen by a get in the same run.
+                // value that is set is not seen by a get until closeEM writes the table back.
                 return (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(PRODUCT_KEY).
                                 GetValue(VALUE_CLIENTLEVEL);
             }
@@ -878,10 +877,9 @@ namespace Rendavan.Environment
         public bool IgnoreRMLicCRCSize
         {
             get { 
-                // This returns true when the stored text is "NO", but the setter stores "YES" for
-                // true. A value that is set and then read back comes out inverted. A missing entry
+                // True when the stored text is "YES", as the setter stores it. A missing entry
                 // throws.
-                return ((string)_settings[EnviromentSettingName.IgnoreRMLicCRCSize]).ToUpper().Equals("NO");
+                return ((string)_settings[EnviromentSettingName.IgnoreRMLicCRCSize]).ToUpper().Equals("YES");
             }
             set
             {
@@ -1444,7 +1442,7 @@ namespace Rendavan.Environment
             // Writes the whole table back to the registry, then imports Settings.RegFile. Property
             // changes are stored only when this runs.
             RegistrySetting.SetSettings(_settings);
-            Settings.ImportRegFile(Settings.RegFile, true);
+            regFilesProcessor(Settings.RegFile, true);
         }
 
         #region INTERNAL DATA
