@@ -2,6 +2,7 @@ using System;
 using System.Text;
 using System.Windows.Forms;
 using System.Drawing;
+using Rendavan.Gui.Core;
 using Rendavan.Gui.CustomComponents;
 using Rendavan.Gui.Util;
 using Rendavan.Util.Log;
@@ -832,9 +833,9 @@ namespace Rendavan.Gui.FlowScreens
             {
                 // Removing item 0 shifts every remaining index down by one. It happens only once
                 // per list build, because runondefault stays false until FrequencyChanged rebuilds
-                // the list.
-                runon.Items.RemoveAt(0);
+                // the list. The flag drops first, as the removal may raise this event again.
                 runondefault = false;
+                runon.Items.RemoveAt(0);
             }
             EnableSaveAndReset(true);
         }

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+
+namespace Rendavan.Gui.CustomComponents
+{
+	/// <summary>
+	/// A time of day, in hours and minutes: Value and ValueChanged.
+	/// </summary>
+	public class SUTimePicker : DateTimePicker
+	{
+		public SUTimePicker()
+		{
+			Format = DateTimePickerFormat.Custom;
+			CustomFormat = "H:mm";
+			ShowUpDown = true;
+		}
+	}
+}
