@@ -14,12 +14,15 @@ static class Machine
 {
 	public static readonly string Root = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Machine).Assembly.Location), ".."));
 	const string UCSETTINGS = @"SOFTWARE\Evritra\System Update\Preferences\UCSettings\";
+	static readonly FieldInfo instance = typeof(EnvironmentManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static);
 
 	/// <summary>
-	/// Clears the registry, installs the product into a new folder and returns that folder, as InstallDirectory names it.
+	/// Clears the registry and any loaded EnvironmentManager, as on a new machine, installs the product into a new
+	/// folder and returns that folder, as InstallDirectory names it.
 	/// </summary>
 	public static string Install()
 	{
+		instance.SetValue(null, null);
 		Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Evritra", false);
 		string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()) + "/";
 		Run(Path.Combine(Root, "stubs/install"), dir);
@@ -31,7 +34,7 @@ static class Machine
 	/// </summary>
 	public static EnvironmentManager Load()
 	{
-		typeof(EnvironmentManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		instance.SetValue(null, null);
 		return EnvironmentManager.Instance;
 	}
 
