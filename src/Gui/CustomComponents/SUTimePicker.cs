@@ -10,7 +10,7 @@ namespace Rendavan.Gui.CustomComponents
 		public SUTimePicker()
 		{
 			Format = DateTimePickerFormat.Custom;
-			CustomFormat = "H:mm";
+			CustomFormat = "HH:mm";
 			ShowUpDown = true;
 		}
 	}
