@@ -138,6 +138,16 @@ public class EnvironmentManagerTests : IDisposable
 		Machine.Set("General", "RecoveryFlag", "TRUE");
 		Assert.Throws<EnvManShutDownException>(() => Machine.Load());
 		Assert.Equal("FALSE", Machine.Get("General", "RecoveryFlag"));
+
+		// A load that fails before the table is made, on a RunOn that is no string while start.reg is
+		// imported, recovers and then shuts down the same way.
+		File.WriteAllText(dir + "start.reg", "");
+		Machine.Set("Scheduler", "RunOn", 3);
+		Assert.Throws<EnvManRebootException>(() => Machine.Load());
+		Assert.Equal("TRUE", Machine.Get("General", "RecoveryFlag"));
+		Machine.Set("Scheduler", "RunOn", 3);
+		Assert.Throws<EnvManShutDownException>(() => Machine.Load());
+		Assert.Equal("FALSE", Machine.Get("General", "RecoveryFlag"));
 	}
 
 	[Fact]

@@ -53,7 +53,7 @@ static class Machine
 			return key == null ? null : (string)key.GetValue(name);
 	}
 
-	public static void Set(string section, string name, string value)
+	public static void Set(string section, string name, object value)
 	{
 		using (RegistryKey key = Registry.LocalMachine.CreateSubKey(UCSETTINGS + section))
 			key.SetValue(name, value);

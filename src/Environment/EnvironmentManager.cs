@@ -64,7 +64,7 @@ namespace Rendavan.Environment
 
                 // The table is created only after the reg files are imported, so GetSettings sees
                 // the merged registry state. Every instance setting property reads and writes this
-                // table, so none of them can be used before this line.
+                // table, so before this line they see only the empty table that the field starts with.
                 _settings = new Hashtable();
                 
                 // Any exception from here to the end of the try moves to the recovery path in the
@@ -139,9 +139,6 @@ namespace Rendavan.Environment
 
                     //Reset to default, because default settings has been applied.
                     Settings.setRegistryValueSZ(root, "SOFTWARE\\Evritra\\System Update\\Preferences\\UCSettings\\General", "RecoveryFlag", FALSE);
-                    // _settings may still be null here if the failure happened before line 56. The
-                    // property setter would then throw NullReferenceException instead of
-                    // EnvManShutDownException.
                     this.RecoveryFlag = FALSE;
                     throw new EnvManShutDownException("Error loading properties from Windows Registry.");
                 }
@@ -1078,29 +1075,31 @@ namespace Rendavan.Environment
                 {
                     // This reads the fixed default.reg under InstallDirectory, not regFile. It
                     // does the same as the caller today, since both point at the same file.
-                    StreamReader read = new StreamReader(InstallDirectory + "default\\default.reg");
-                    StreamWriter write = new StreamWriter(InstallDirectory + "default\\default_back.reg");
-                    String text = String.Empty;
-                    String line = String.Empty;
-
-                    while (read.Peek() >= 0)
+                    using (StreamReader read = new StreamReader(InstallDirectory + "default\\default.reg"))
+                    using (StreamWriter write = new StreamWriter(InstallDirectory + "default\\default_back.reg"))
                     {
-                        line = read.ReadLine();
+                        String text = String.Empty;
+                        String line = String.Empty;
 
-                        // Any line whose trimmed start is "RunOn" or "RunAt" is replaced, in every
-                        // section of the file. Lines are rejoined with CRLF.
-                        if (line.Trim().StartsWith("\"RunOn\""))
-                            text = text + "\"RunOn\"=\"" + day.ToString() + "\"" + "\r\n";
-                        else if (line.Trim().StartsWith("\"RunAt\""))
-                            text = text + "\"RunAt\"=\"" + time + "\"" + "\r\n";
-                        else
-                            text = text + line + "\r\n";
+                        while (read.Peek() >= 0)
+                        {
+                            line = read.ReadLine();
+
+                            // Any line whose trimmed start is "RunOn" or "RunAt" is replaced, in every
+                            // section of the file. Lines are rejoined with CRLF.
+                            if (line.Trim().StartsWith("\"RunOn\""))
+                                text = text + "\"RunOn\"=\"" + day.ToString() + "\"" + "\r\n";
+                            else if (line.Trim().StartsWith("\"RunAt\""))
+                                text = text + "\"RunAt\"=\"" + time + "\"" + "\r\n";
+                            else
+                                text = text + line + "\r\n";
+                        }
+
+                        write.Write(text);
+                        write.Flush();
+                        write.Close();
+                        read.Close();
                     }
-
-                    write.Write(text);
-                    write.Flush();
-                    write.Close();
-                    read.Close();
 
                     // deleting the old default file and coping the new one with the new values o runOn an runAt
                     File.Delete(System.IO.Path.Combine(InstallDirectory, @"default\default.reg"));
@@ -1446,7 +1445,7 @@ namespace Rendavan.Environment
         }
 
         #region INTERNAL DATA
-        private Hashtable _settings;
+        private Hashtable _settings = new Hashtable();
 
         // FOR EASY MATTERS WE DECIDED TO WORK IT THIS WAY
         string[] level = new string[Level];
