@@ -199,5 +199,8 @@ public class ScreensTests : IDisposable
 		Assert.Equal(200, item.SUTextBox.Width);
 		item.MTMText = "1234-ABC";
 		Assert.Equal("1234-ABC", item.SUTextBox.Text);
+		item.BoldStatus = true;
+		Assert.True(item.SUTextBox.Font.Bold);
+		Assert.False(item.Font.Bold);
 	}
 }

@@ -129,9 +129,9 @@ namespace Rendavan.Gui.CustomComponents
 			set
 			{
 				if(value)
-					descriptionText.Font = Tools.BoldFont;
+					mtmTextBox.Font = Tools.BoldFont;
 				else
-					descriptionText.Font = Tools.PlainFont;
+					mtmTextBox.Font = Tools.PlainFont;
 			}	
 		}
 
@@ -149,7 +149,7 @@ namespace Rendavan.Gui.CustomComponents
 		[Description("Gets this step's width in pixels")]
 		public int StepWidth
 		{
-			get {return mtmTextBox.Width;}
+			get {return descriptionText.Width;}
 		}
 
 		[Category("Morgan Custom Properties")]

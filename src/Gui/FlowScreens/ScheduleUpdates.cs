@@ -484,11 +484,13 @@ namespace Rendavan.Gui.FlowScreens
                         radio2.Checked = true;
                         selectedradio = 2;                        
                         includeReboot.Enabled = false;
+                        includeReboot.Checked = false;
                         break;
                     case 2:
                         radio3.Checked = true;
                         selectedradio = 3;
                         includeReboot.Enabled = false;
+                        includeReboot.Checked = false;
                         break;
                 }
                 SelectedPackageType = (SchedulerInfo.UpdateTypeEnum) schedulerinfo.TypeOfUpdates;
@@ -681,7 +683,7 @@ namespace Rendavan.Gui.FlowScreens
         private void EnableDisableComponents(Object sender, EventArgs args)
         {
             // Reboot enabling is left to the radio handlers, since it depends on which radio is
-            // chosen.
+            // chosen; disabling picks radio2, so it disables the checkbox as Radio2Selected does.
             bool enable = enablescheduler.Checked;
             packagetypelabel.Enabled = enable;
             packagetype.Enabled = enable;
@@ -698,6 +700,7 @@ namespace Rendavan.Gui.FlowScreens
             if(!enable)
             {                
                 radio2.Checked = true;
+                includeReboot.Enabled = false;
                 includeReboot.Checked = false;
                 selectedradio = 2;
                 packagetype.SelectedIndex = 0;
