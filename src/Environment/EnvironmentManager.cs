@@ -1096,9 +1096,6 @@ namespace Rendavan.Environment
                         }
 
                         write.Write(text);
-                        write.Flush();
-                        write.Close();
-                        read.Close();
                     }
 
                     // deleting the old default file and coping the new one with the new values o runOn an runAt
