@@ -165,8 +165,8 @@ namespace Rendavan.Environment
             //Deletes the old path trace files for appltest
             if (File.Exists(InstallDirectory + "\\logs\\ApplicabilityRulesTrace.txt"))
             {
-                FileInfo LogPath1 = new FileInfo(InstallDirectory + "\\logs\\ApplicabilityRulesTrace.txt");
-                LogPath1.Delete();
+                FileInfo traceFile = new FileInfo(InstallDirectory + "\\logs\\ApplicabilityRulesTrace.txt");
+                traceFile.Delete();
                 logger.Info("File " + InstallDirectory + "\\logs\\ApplicabilityRulesTrace.txt has been deleted.");
             }
 
@@ -908,7 +908,7 @@ namespace Rendavan.Environment
             set { _settings[EnviromentSettingName.User] = value;}
         }
 
-        private string getPassWord(string pw)
+        private string decodePassword(string pw)
         {
             string retstr = "";
             try
@@ -935,7 +935,7 @@ namespace Rendavan.Environment
             return retstr;
         }
 
-        private string setPassWord(string pw)
+        private string encodePassword(string pw)
         {
             string oristr = pw;
             char[] oriCC = oristr.ToCharArray();
@@ -956,10 +956,10 @@ namespace Rendavan.Environment
         public string Password
         {
             get {
-                return getPassWord((string)_settings[EnviromentSettingName.Password]); 
+                return decodePassword((string)_settings[EnviromentSettingName.Password]); 
             }
             set { 
-                _settings[EnviromentSettingName.Password] = setPassWord(value); 
+                _settings[EnviromentSettingName.Password] = encodePassword(value); 
             }
         }
 
@@ -1118,7 +1118,7 @@ namespace Rendavan.Environment
             int random = 0;
             // A fresh Random for each call is seeded from the clock, so calls made close together
             // can produce related values. Next's upper bound is exclusive.
-            Random randomDay = new Random();
+            Random generator = new Random();
 
             if (type == "day")
             {
@@ -1129,16 +1129,16 @@ namespace Rendavan.Environment
                 // gives 11 to 27. Days 25 to 28 give 2 to 23, and days 29 to 31 give 2 to 27. The
                 // result never exceeds 27, so it exists in every month.
                 if (1 <= todaysDay && todaysDay < 25)
-                    random = randomDay.Next(todaysDay + 1, 28);
+                    random = generator.Next(todaysDay + 1, 28);
                 else if (25 <= todaysDay && todaysDay <= 28)
-                    random = randomDay.Next(2, 24);
+                    random = generator.Next(2, 24);
                 else if (28 < todaysDay && todaysDay <= 31)
-                    random = randomDay.Next(2, 28);
+                    random = generator.Next(2, 28);
             }
             else if (type == "hour")
-                random = randomDay.Next(1, 23);
+                random = generator.Next(1, 23);
             else if (type == "minute")
-                random = randomDay.Next(1, 59);
+                random = generator.Next(1, 59);
 
             return random;
         }
@@ -1418,7 +1418,7 @@ namespace Rendavan.Environment
         public static void Main(string[] a)
         {   
             EnvironmentManager em = EnvironmentManager.Instance;
-            String ourr = em.LastCheckForUpdatesDateTime;
+            String lastCheck = em.LastCheckForUpdatesDateTime;
               
             em.Password = "<password>";
             em.User = "sample.user";
