@@ -81,7 +81,7 @@ namespace Rendavan.Environment
 
                 // A single repository named "supportcenter" (any case, surrounding spaces ignored)
                 // switches the scheduler off. Two entries, even if one is "supportcenter", do not.
-                if (this.AryStrLocalRepositories.Length == 1 && this.AryStrLocalRepositories[0].Trim().ToLower() == "supportcenter")
+                if (this.AryStrLocalRepositories.Length == 1 && this.AryStrLocalRepositories[0].Trim().ToLower() == SUPPORTCENTER)
                 {
                     this.SchedulerLock = "HIDE";
                     this.SchedulerAbility = "NO";
@@ -922,7 +922,7 @@ namespace Rendavan.Environment
 
                 for (int ii = 0; ii < b.Length; ii++)
                 {
-                   cc[ii] = (char)Convert.ToChar(b[ii]);
+                   cc[ii] = Convert.ToChar(b[ii]);
                 }
                 retstr = new string(cc);
             }
@@ -937,20 +937,17 @@ namespace Rendavan.Environment
 
         private string encodePassword(string pw)
         {
-            string oristr = pw;
-            char[] oriCC = oristr.ToCharArray();
+            char[] oriCC = pw.ToCharArray();
 
             byte[] b = new byte[oriCC.Length];
-            for (int i = 0; i < oristr.Length; i++)
+            for (int i = 0; i < oriCC.Length; i++)
             {
                 // Convert.ToByte throws OverflowException for a character above 255, so such a
                 // password cannot be set. A null value throws too. Example: "ab" becomes bytes
                 // 97,98 and then "YWI=".
-                b[i] = (byte)Convert.ToByte(oriCC[i]);
+                b[i] = Convert.ToByte(oriCC[i]);
             }
-            string retstr = Convert.ToBase64String(b);
-            
-            return retstr;
+            return Convert.ToBase64String(b);
         }
 
         public string Password
@@ -1238,8 +1235,7 @@ namespace Rendavan.Environment
 
                     if(el.SubKeyCount > 0)
                     {
-                        SortedList sl = new SortedList();
-                        sl = GetSubKeys(el);
+                        SortedList sl = GetSubKeys(el);
                         int auxint = aux.Count;
 
                         for(int j = 0; j < sl.Count; j++)
