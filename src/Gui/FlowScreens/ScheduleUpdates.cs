@@ -419,7 +419,7 @@ namespace Rendavan.Gui.FlowScreens
             notificationgroup.Font = Tools.PlainFont;            
             // Add event handlers here
             enablescheduler.CheckedChanged+=new EventHandler(EnableDisableComponents);
-			packagetype.SelectedIndexChanged+=new EventHandler(DisableRadio);
+			packagetype.SelectedIndexChanged+=new EventHandler(PackageTypeChanged);
 			frequency.SelectedIndexChanged+=new EventHandler(FrequencyChanged);
 			runon.SelectedIndexChanged+=new EventHandler(RunOnChanged);
 			runat.ValueChanged+=new EventHandler(RunAtChanged);			
@@ -629,46 +629,46 @@ namespace Rendavan.Gui.FlowScreens
         /// </summary>
         private void ArrangeItems()
         {
-            int x = 25;
+            int top = 25;
             // The heading's width is tied to the panel on every resize so its text wraps within
             // the visible area.
             heading.Width = Width - 41;
-            x+=Tools.ArrangeItem(heading, x, 0);
+            top+=Tools.ArrangeItem(heading, top, 0);
 
-            x+=Tools.ArrangeItem(enablescheduler, x, 5);
+            top+=Tools.ArrangeItem(enablescheduler, top, 5);
 
-            Tools.ArrangeItem(packagetypelabel, x, 0);
+            Tools.ArrangeItem(packagetypelabel, top, 0);
             // The input shares the label's row, shifted up by 3 pixels. Only the input's returned
-            // amount advances x, so the label never adds its own row.
-            x+=Tools.ArrangeItem(packagetype, x-3, 0);
+            // amount advances top, so the label never adds its own row.
+            top+=Tools.ArrangeItem(packagetype, top-3, 0);
 
-            Tools.ArrangeItem(frequencylabel, x, 0);
-            x+=Tools.ArrangeItem(frequency, x-3, 0);
+            Tools.ArrangeItem(frequencylabel, top, 0);
+            top+=Tools.ArrangeItem(frequency, top-3, 0);
 
-            Tools.ArrangeItem(runonlabel, x, 0);
-            x+=Tools.ArrangeItem(runon, x-3, 0);
+            Tools.ArrangeItem(runonlabel, top, 0);
+            top+=Tools.ArrangeItem(runon, top-3, 0);
 
-            Tools.ArrangeItem(runatlabel, x, 0);
-            x+=Tools.ArrangeItem(runat, x-3, 0);
+            Tools.ArrangeItem(runatlabel, top, 0);
+            top+=Tools.ArrangeItem(runat, top-3, 0);
 
             // The group's top follows the running total from the rows above, so it moves when
             // label heights change.
-            notificationgroup.Location = new Point(notificationgroup.Location.X, x);
+            notificationgroup.Location = new Point(notificationgroup.Location.X, top);
             notificationgroup.Width = Width-70;
             // Positions inside the group start below the caption height so the first radio clears
             // the group's title.
-            int tmp = SystemInformation.CaptionHeight;
+            int groupTop = SystemInformation.CaptionHeight;
             radio1.Width = notificationgroup.Width - 22;
-            tmp+=Tools.ArrangeItem(radio1, tmp, 0);
+            groupTop+=Tools.ArrangeItem(radio1, groupTop, 0);
             includeReboot.Width = notificationgroup.Width - 42;
-            tmp+=Tools.ArrangeItem(includeReboot, tmp, 0);
+            groupTop+=Tools.ArrangeItem(includeReboot, groupTop, 0);
             radio2.Width = notificationgroup.Width - 22;
-            tmp+=Tools.ArrangeItem(radio2, tmp, 0);
+            groupTop+=Tools.ArrangeItem(radio2, groupTop, 0);
             radio3.Width = notificationgroup.Width - 22;
-            tmp+=Tools.ArrangeItem(radio3, tmp, 5);
+            groupTop+=Tools.ArrangeItem(radio3, groupTop, 5);
             // The extra pixel keeps the bottom border of the group from overlapping the last
             // radio.
-            notificationgroup.Height = tmp + 1;
+            notificationgroup.Height = groupTop + 1;
         }
 
 
@@ -752,7 +752,7 @@ namespace Rendavan.Gui.FlowScreens
         /// Called when the package type selection changes; enables 'Save' and 'Reset' buttons
         /// as far as EnableSaveAndReset allows.
         /// </summary>
-        private void DisableRadio(Object sender, EventArgs args)
+        private void PackageTypeChanged(Object sender, EventArgs args)
         {
             EnableSaveAndReset(true);
         }
