@@ -183,16 +183,16 @@ namespace Rendavan.Gui.CustomComponents
 		{
 			// Integer division runs before the multiply, so the split point is a multiple of 3 at
 			// or below three fifths of the width. For a 450 pixel panel it is 450 / 5 * 3 = 270.
-			int halfPanel = Size.Width / 5 * 3; // 3/5
+			int splitPoint = Size.Width / 5 * 3; // 3/5
 			
 			// The 15 pixel gap keeps the item text clear of the description. At 450 wide the item
 			// label is 255 pixels.
-			itemtext.Size = new System.Drawing.Size(halfPanel - 15, itemtext.Size.Height);
+			itemtext.Size = new System.Drawing.Size(splitPoint - 15, itemtext.Size.Height);
 
-			descriptiontext.Location = new System.Drawing.Point(halfPanel, 0);
+			descriptiontext.Location = new System.Drawing.Point(splitPoint, 0);
 			// Two thirds of the split point, about two fifths of the panel. At 450 wide the
 			// description spans 270 to 450.
-			descriptiontext.Size = new System.Drawing.Size(halfPanel / 3 * 2, descriptiontext.Size.Height);
+			descriptiontext.Size = new System.Drawing.Size(splitPoint / 3 * 2, descriptiontext.Size.Height);
 		}
 		#endregion
 	}

@@ -194,16 +194,16 @@ namespace Rendavan.Gui.CustomComponents
 		{
 			// Integer division runs before the multiply. For a 450 pixel panel the split point is
 			// 450 / 5 * 3 = 270.
-			int halfPanel = Size.Width / 5 * 3; // 3/5
+			int splitPoint = Size.Width / 5 * 3; // 3/5
 			
 			// The 15 pixel gap keeps the label clear of the text box. At 450 wide the label is 255
 			// pixels.
-			descriptionText.Size = new System.Drawing.Size(halfPanel - 15, descriptionText.Size.Height);
+			descriptionText.Size = new System.Drawing.Size(splitPoint - 15, descriptionText.Size.Height);
 
-			mtmTextBox.Location = new System.Drawing.Point(halfPanel, 0);
+			mtmTextBox.Location = new System.Drawing.Point(splitPoint, 0);
 			// At 450 wide the text box starts at 270 and is 270 / 3 * 2 = 180 wide, so it ends at
 			// the panel edge.
-			mtmTextBox.Size = new System.Drawing.Size(halfPanel / 3 * 2, mtmTextBox.Size.Height); // 2/5
+			mtmTextBox.Size = new System.Drawing.Size(splitPoint / 3 * 2, mtmTextBox.Size.Height); // 2/5
 		}
 		#endregion
 	}
